@@ -1,0 +1,322 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using System.Linq;
+using UnityScript.Lang;
+using System.Runtime;
+using SerializableAttribute = System.SerializableAttribute;
+
+[Serializable]
+public class AICar_Script : MonoBehaviour
+{
+    public float AiCarSpeed;
+    public bool reverseAiPoint;
+    public WheelCollider FrontLeftWheel;
+    public WheelCollider FrontRightWheel;
+    public float[] GearRatio;
+    public int CurrentGear;
+    public float EngineTorque = 600f;
+    public float MaxEngineRPM = 3000f;
+    public float MinEngineRPM = 1000f;
+    private float EngineRPM;
+    public GameObject waypointContainer;
+    public Transform[] waypoints;
+    private int currentWaypoint;
+    public float inputSteer;
+    public float inputTorque;
+    public bool canMove = true;
+    public int randomPos;
+    public float[] reactionTimes;
+    public float timeAAA;
+    public bool detectCanotMove;
+    public float delayTime;
+    public float maxSpeedVelocity = 65F;
+    public float steerSize = 7F;
+    public bool endGame;
+
+    /// <summary>
+    /// Speed caps are picked by exact GameObject name; "(Clone)" names match instantiated prefabs.
+    /// Unlisted cars get 50, replacing the serialized value, and keep their serialized steerSize.
+    /// </summary>
+    public virtual void Awake()
+    {
+        this.maxSpeedVelocity = 50.0f;
+        if (this.gameObject.name == "stock_coyote_AI" ||
+            this.gameObject.name == "stock_talon_AI" ||
+            this.gameObject.name == "stock_jackal_AI")
+            this.maxSpeedVelocity = 68f;
+        if (this.gameObject.name == "stock_falcon_AI" ||
+            this.gameObject.name == "stock_goshawk_AI" ||
+            this.gameObject.name == "stock_panthera_AI")
+            this.maxSpeedVelocity = 68f;
+        if (this.gameObject.name == "tuned_coyote_AI" ||
+            this.gameObject.name == "tuned_talon_AI" ||
+            this.gameObject.name == "tuned_jackal_AI")
+            this.maxSpeedVelocity = 83f;
+        if (this.gameObject.name == "TruckAI(Clone)")
+        {
+            this.maxSpeedVelocity = 60f;
+            this.steerSize = 11f;
+        }
+
+        if (this.gameObject.name == "AI_FairLady(Clone)")
+            this.maxSpeedVelocity = 67f;
+        if (this.gameObject.name == "AI_fow(Clone)")
+            this.maxSpeedVelocity = 67f;
+        if (this.gameObject.name == "AI_stix(Clone)")
+        {
+            this.maxSpeedVelocity = 65f;
+            this.steerSize = 8f;
+        }
+
+        this.randomWaypointPosStart();
+    }
+
+    public virtual void Start()
+    {
+        // Lowers the centre of mass to 1.5 below the body origin so the car resists rolling over.
+        float centerY = -1.5f;
+        Vector3 centerOfMass = this.gameObject.rigidbody.centerOfMass;
+        centerOfMass.y = centerY;
+        this.gameObject.rigidbody.centerOfMass = centerOfMass;
+        this.GetWaypoints();
+        this.reactionTimes = new float[3];
+        this.reactionTimes[0] = 0.0f;
+        this.reactionTimes[1] = 0.0f;
+        this.reactionTimes[2] = 0.0f;
+    }
+
+    public virtual void FixedUpdate()
+    {
+        bool active = true;
+        // Drag grows by 2 each physics step above the cap. While canMove is set, Update resets
+        // drag to speed / 220 (0.3 at 66) every frame, so the extra lasts only until then.
+        if ((double) this.gameObject.rigidbody.velocity.magnitude > (double) this.maxSpeedVelocity)
+            this.gameObject.rigidbody.drag += 2f;
+        // resetCarPosition sets detectCanotMove before its first wait, which keeps a single reset
+        // pending.
+        if ((double) this.gameObject.rigidbody.velocity.magnitude < 0.100000001490116 &&
+            !this.detectCanotMove && this.canMove == active)
+            this.StartCoroutine_Auto(this.resetCarPosition());
+        WheelHit wheelHit;
+        wheelHit = new WheelHit();
+        WheelHit hit = wheelHit;
+        // One front wheel off the ground counts as airborne; the right wheel is queried only when
+        // the left is grounded.
+        if (!this.FrontLeftWheel.GetGroundHit(out hit) ||
+            !this.FrontRightWheel.GetGroundHit(out hit))
+        {
+            if (this.gameObject.rigidbody.isKinematic != active)
+            {
+                // Pulls a non-kinematic car down by 1 per step and damps spin with high angular
+                // drag until both wheels touch.
+                float velocityY = this.gameObject.rigidbody.velocity.y - 1f;
+                Vector3 velocity = this.gameObject.rigidbody.velocity;
+                velocity.y = velocityY;
+                this.gameObject.rigidbody.velocity = velocity;
+                this.gameObject.rigidbody.drag += 0.5f;
+                this.gameObject.rigidbody.angularDrag = 10f;
+            }
+        }
+        else
+            this.gameObject.rigidbody.angularDrag = 0.5f;
+    }
+
+    public virtual void Update()
+    {
+        bool active = true;
+        // Speed is recorded even while the car is held.
+        this.AiCarSpeed = this.gameObject.rigidbody.velocity.magnitude;
+        if (this.canMove != active)
+            return;
+        this.gameObject.rigidbody.drag = this.gameObject.rigidbody.velocity.magnitude / 220f;
+        this.NavigateTowardsWaypoint();
+        // Wheel rpm of 200 and 220 with ratio 4 gives 840 engine rpm.
+        this.EngineRPM = (float) (((double) this.FrontLeftWheel.rpm + (double) this.FrontRightWheel.rpm) / 2.0 *
+                                  (double) this.GearRatio[this.CurrentGear]);
+        this.ShiftGears();
+        // Pitch runs from 1 at rest to 2 at MaxEngineRPM and above.
+        this.gameObject.audio.pitch = Mathf.Abs(this.EngineRPM / this.MaxEngineRPM) + 1f;
+        if ((double) this.gameObject.audio.pitch > 2.0)
+            this.gameObject.audio.pitch = 2f;
+        // Torque falls as the ratio grows: 600 / 4 * 0.9 = 135. A zero ratio divides by zero.
+        this.FrontLeftWheel.motorTorque = (float) ((double) this.EngineTorque /
+                                                   (double) this.GearRatio[this.CurrentGear] *
+                                                   (double) this.inputTorque);
+        this.FrontRightWheel.motorTorque = (float) ((double) this.EngineTorque /
+                                                    (double) this.GearRatio[this.CurrentGear] *
+                                                    (double) this.inputTorque);
+        this.FrontLeftWheel.steerAngle = this.steerSize * this.inputSteer;
+        this.FrontRightWheel.steerAngle = this.steerSize * this.inputSteer;
+    }
+
+    /// <summary>
+    /// Upshift takes the lowest gear whose left-wheel rpm times ratio stays under MaxEngineRPM.
+    /// Downshift takes the highest gear whose product is above MinEngineRPM. With no match the gear
+    /// stays. Both tests use EngineRPM from before the shift.
+    /// </summary>
+    public virtual void ShiftGears()
+    {
+        int currentGear;
+        if ((double) this.EngineRPM >= (double) this.MaxEngineRPM)
+        {
+            currentGear = this.CurrentGear;
+            for (int index = 0; index < this.GearRatio.Length; ++index)
+            {
+                if ((double) this.FrontLeftWheel.rpm * (double) this.GearRatio[index] < (double) this.MaxEngineRPM)
+                {
+                    currentGear = index;
+                    break;
+                }
+            }
+
+            this.CurrentGear = currentGear;
+        }
+
+        if ((double) this.EngineRPM > (double) this.MinEngineRPM)
+            return;
+        currentGear = this.CurrentGear;
+        for (int index = this.GearRatio.Length - 1; index >= 0; --index)
+        {
+            if ((double) this.FrontLeftWheel.rpm * (double) this.GearRatio[index] > (double) this.MinEngineRPM)
+            {
+                currentGear = index;
+                break;
+            }
+        }
+
+        this.CurrentGear = currentGear;
+    }
+
+    public virtual void GetWaypoints()
+    {
+        bool reversed = true;
+        // The container's own Transform comes first and is dropped; all descendants follow in
+        // hierarchy order. The container needs at least one child, and waypointContainer and
+        // reverseAiPoint must be set before Start.
+        UnityScript.Lang.Array array = (UnityScript.Lang.Array) (System.Array) this.waypointContainer.GetComponentsInChildren(typeof(Transform));
+        array.RemoveAt(0);
+        if (this.reverseAiPoint == reversed)
+            array.Reverse();
+        this.waypoints = (Transform[]) array.ToBuiltin(typeof(Transform));
+    }
+
+    public virtual void randomWaypointPos()
+    {
+        float rightOffset = 2.1f;
+        float leftOffset = -2.1f;
+        // Range(int, int) excludes the max, giving -6..5. Rolls of 0..2 become 2 and -2..-1 become
+        // -2, so the offset is never -1, 0 or 1.
+        this.randomPos = UnityEngine.Random.Range(-6, 6);
+        if ((double) this.randomPos <= 2.0 && (double) this.randomPos >= 0.0)
+            this.randomPos = (int) rightOffset;
+        if ((double) this.randomPos < -2.0 || (double) this.randomPos > 0.0)
+            return;
+        this.randomPos = (int) leftOffset;
+    }
+
+    public virtual void randomWaypointPosStart()
+    {
+        float rightOffset = 2.1f;
+        float leftOffset = -2.1f;
+        // Rolls -12..11, with the same folding of small values to ±2.
+        this.randomPos = UnityEngine.Random.Range(-12, 12);
+        if ((double) this.randomPos <= 2.0 && (double) this.randomPos >= 0.0)
+            this.randomPos = (int) rightOffset;
+        if ((double) this.randomPos < -2.0 || (double) this.randomPos > 0.0)
+            return;
+        this.randomPos = (int) leftOffset;
+    }
+
+    public virtual void NavigateTowardsWaypoint()
+    {
+        // The target is the waypoint shifted by randomPos on x and z. Its y is the car's height
+        // plus the same offset, so that also adds to the distance.
+        Vector3 vector3 =
+            this.transform.InverseTransformPoint(new Vector3(
+                this.waypoints[this.currentWaypoint].position.x + (float) this.randomPos,
+                this.transform.position.y + (float) this.randomPos,
+                this.waypoints[this.currentWaypoint].position.z + (float) this.randomPos));
+        // Sine of the angle to the target, in -1..1.
+        this.inputSteer = vector3.x / vector3.magnitude;
+        // Below 0.4 (about 24°), throttle follows how straight ahead the target lies. Sharper
+        // turns coast above 30 and use 0.9 otherwise.
+        if ((double) Mathf.Abs(this.inputSteer) < 0.400000005960464)
+            this.inputTorque = Mathf.Abs(vector3.z / vector3.magnitude - Mathf.Abs(this.inputSteer));
+        else if ((double) this.gameObject.rigidbody.velocity.magnitude > 30.0)
+            this.inputTorque = 0.0f;
+        else
+            this.inputTorque = 0.9f;
+        // Within 30 units the next waypoint is taken with a new offset, wrapping to 0 after the
+        // last.
+        if ((double) vector3.magnitude >= 30.0)
+            return;
+        ++this.currentWaypoint;
+        this.randomWaypointPos();
+        if (this.currentWaypoint < this.waypoints.Length)
+            return;
+        this.currentWaypoint = 0;
+    }
+
+    public virtual IEnumerator startCanMove(bool _canMove)
+    {
+        // Stopping applies at once. Starting waits a random 0.1–0.3 s, so cars do not all move on
+        // the same frame.
+        if (!_canMove)
+            this.canMove = _canMove;
+        this.delayTime = UnityEngine.Random.Range(0.1f, 0.3f);
+        yield return (object) new WaitForSeconds(this.delayTime);
+        this.canMove = _canMove;
+    }
+
+    /// <summary>
+    /// After 2.5 s, a car still below 0.1 is put on the previous waypoint with that waypoint's
+    /// rotation; at waypoint 0 of 10 that is 9. Does nothing once endGame is set.
+    /// </summary>
+    public virtual IEnumerator resetCarPosition()
+    {
+        if (!this.endGame)
+        {
+            this.detectCanotMove = true;
+            yield return (object) new WaitForSeconds(2.5f);
+            if ((double) this.gameObject.rigidbody.velocity.magnitude < 0.100000001490116)
+            {
+                int previousWaypoint = (this.currentWaypoint - 1 + this.waypoints.Length) % this.waypoints.Length;
+                this.transform.position = (((Component) this.waypoints[previousWaypoint]).transform).position;
+                this.transform.rotation = this.waypoints[previousWaypoint].rotation;
+                this.detectCanotMove = false;
+            }
+            else
+                this.detectCanotMove = false;
+        }
+    }
+
+    public virtual void fcDestroyCarsAfterRace()
+    {
+        UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    }
+
+
+    public virtual void fcAsingWaypoints(Transform _waypoint)
+    {
+        this.waypointContainer = _waypoint.gameObject;
+    }
+
+    public virtual void stopCarAfterRace()
+    {
+        // endGame blocks stuck resets. Kinematic stops physics and the airborne pull.
+        this.endGame = true;
+        this.gameObject.rigidbody.isKinematic = true;
+    }
+
+    public virtual void fcReverseAIPoints()
+    {
+        // Takes effect only if called before Start reads the waypoints.
+        this.reverseAiPoint = true;
+    }
+
+    public virtual void Main()
+    {
+    }
+}

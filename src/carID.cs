@@ -1,0 +1,28 @@
+using Boo.Lang.Runtime;
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class carID : MonoBehaviour
+{
+    public int fj;
+    public string desctription;
+    public TextMesh carInfoText;
+    
+    public carID() {}
+    
+    public virtual void Start() {}
+    
+    public virtual void Update() {}
+    
+    /// <summary>
+    /// Runs every time the object is enabled. It reports fj through the root to every "setCarID"
+    /// receiver under it.
+    /// </summary>
+    public virtual void OnEnable()
+    {
+        carInfoText.text = desctription;
+        ((Component) ((Transform) ((Component) this).transform.root)).BroadcastMessage("setCarID", (object) fj);
+    }
+}

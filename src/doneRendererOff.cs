@@ -1,0 +1,22 @@
+using Boo.Lang.Runtime;
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class doneRendererOff : MonoBehaviour
+{
+    public doneRendererOff() {}
+    
+    public virtual void Start() {}
+    
+    public virtual void Update() {}
+    
+    /// <summary>
+    /// Despite the name, true shows the renderer and false hides it.
+    /// </summary>
+    public virtual void fcDoneRendererOff(bool _off)
+    {
+        ((Component) this).gameObject.renderer.enabled = _off;
+    }
+}

@@ -1,0 +1,51 @@
+using Boo.Lang.Runtime;
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class ingamePlayerPosGUI : MonoBehaviour
+{
+    public GUIText gui;
+    public int staticPlayerPos;
+    public bool started;
+    
+    public ingamePlayerPosGUI() {}
+    
+    public virtual void Start()
+    {
+        gui = (GUIText) ((Component) this).GetComponent(typeof(GUIText));
+        // A single space is used so the text starts blank.
+        gui.text = " ";
+    }
+    
+    public virtual void Update() {}
+    
+    public virtual void fcPlayerPos(int _pos)
+    {
+        bool isOn = true;
+        staticPlayerPos = _pos;
+        if (started == isOn)
+        {
+            // Produces text such as "POS 2/4". The field total is fixed at 4.
+            gui.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("POS ", (object) staticPlayerPos), "/4");
+        }
+    }
+    
+    /// <summary>
+    /// Being a coroutine, this starts when it receives the broadcast "startSceneSignal". Positions
+    /// stay hidden for 6 seconds, which roughly covers the 6.3-second start lights.
+    /// </summary>
+    public virtual IEnumerator startSceneSignal()
+    {
+        yield return new WaitForSeconds((float) 6);
+        started = true;
+    }
+    
+    public virtual void fcEndAiRace()
+    {
+        started = false;
+        gui.text = " ";
+    }
+}
