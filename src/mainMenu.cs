@@ -798,3 +798,4 @@ public class mainMenu : MonoBehaviour {
 	/// </summary>
 	public virtual bool  IsBeginning (   ){ return (Time.time < startTime);}
 }
+public enum Page { None, Main, Options, Credists, selectTrack, selectMaps, selectCars }
