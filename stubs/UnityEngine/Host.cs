@@ -24,7 +24,9 @@ namespace UnityEngine
         internal static readonly List<KeyValuePair<string, Action>> levels = new List<KeyValuePair<string, Action>>();
         static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
         internal static bool building;
-        internal static int level = -1, pendingLevel = -1, frame;
+        internal static int level = -1, pendingLevel = -1, loadFrame, frame;
+        /// <summary>An async load takes this many frames, about 1.2 s, as a real load takes a while.</summary>
+        internal const int AsyncLoadFrames = 60;
         internal static double time;
         internal static float deltaTime, timeScale = 1f;
 
@@ -51,7 +53,9 @@ namespace UnityEngine
         public static void AddLevel(string name, Action build) { levels.Add(new KeyValuePair<string, Action>(name, build)); }
 
         /// <summary>Loads the level at the next frame and runs that frame.</summary>
-        public static void Begin(int index) { pendingLevel = index; Frames(1); }
+        public static void Begin(int index) { pendingLevel = index; loadFrame = 0; Frames(1); }
+
+        public static bool Loading { get { return pendingLevel >= 0; } }
 
         public static IEnumerable<GameObject> Scene { get { return scene; } }
         public static GameObject Find(string name) { return scene.FirstOrDefault(g => g.name == name); }
@@ -90,7 +94,7 @@ namespace UnityEngine
 
         static void Frame()
         {
-            if (pendingLevel >= 0) LoadNow();
+            if (pendingLevel >= 0 && frame + 1 >= loadFrame) LoadNow();
             frame++;
             deltaTime = Step * timeScale;
             time += deltaTime;
