@@ -219,6 +219,7 @@ public static class Scenes
         Label("mapArrowLeft", parts[17]);
         Label("mapArrowRight", parts[17]);
         Text("playgroundInfo", parts[18], "playground");
+        Label("selectMap", parts[18]);
         Label("NextToCars", parts[18]);
 
         // Pages start hidden, as mainMenu.Start shows the title page.

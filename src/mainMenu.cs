@@ -667,6 +667,7 @@ public class mainMenu : MonoBehaviour {
 	//Functions to control when program is paused or continued.
 	public virtual void  PauseGame (   ){                                           	 
 		     savedTimeScale = Time.timeScale;
+		     Time.timeScale = 0;
 		     AudioListener.pause = true;
 		     currentPage = Page.Main;
 		     
@@ -674,12 +675,13 @@ public class mainMenu : MonoBehaviour {
 	 
 	//Function to continue program
 	public virtual void  UnPauseGame (   ){
+		Time.timeScale = savedTimeScale;
 		AudioListener.pause = false;
 		currentPage = Page.None;
 	}
 	
 	public virtual bool  IsGamePaused (   ){
-		// True only when time scale is exactly 0; PauseGame saves but never changes time scale.
+		// True only when time scale is exactly 0, as PauseGame sets it.
 		return (Time.timeScale == 0);
 	}
 	
