@@ -67,7 +67,7 @@ public static class Program
     }
 
     /// <summary>The physics' part: the player car moves onto an object, firing its trigger, or to a place.</summary>
-    static void Drive(string[] to)
+    public static void Drive(params string[] to)
     {
         Collider car = Host.Scene.Where(g => g.active && g.CompareTag("Player")).Select(g => g.collider).FirstOrDefault();
         if (car == null) { Console.WriteLine("no player car here"); return; }
@@ -79,7 +79,7 @@ public static class Program
     }
 
     /// <summary>A message broadcast from the scene root, standing in for the scripts of the full game.</summary>
-    static void Send(string rest)
+    public static void Send(string rest)
     {
         string[] w = rest.Split(' ');
         object value = null;

@@ -271,7 +271,9 @@ public static class Scenes
         float[,] corners = { { 0, 0 }, { 0, 200 }, { 200, 200 }, { 200, 0 } };
         detectLeavRaceArea area = Add<detectLeavRaceArea>(root, "controlPoints");
         area.zpet = reversed;
-        GameObject waypoints = Add<waypointManager>(root, "waypoints").gameObject;
+        waypointManager waypointSet = Add<waypointManager>(root, "waypoints");
+        waypointSet.rotate = reversed;
+        GameObject waypoints = waypointSet.gameObject;
         for (int i = 0; i < 4; i++)
         {
             At(Make("cp" + i, area.gameObject), corners[i, 0], corners[i, 1]);
@@ -304,8 +306,8 @@ public static class Scenes
         GUITexture pauseImage = Add<GUITexture>(root, "pauseButton");
         pauseImage.gameObject.AddComponent(typeof(pauseButton));
         pauseImage.texture = Tex("pauseButton");
-        pauseImage.transform.position = new Vector3(1, 1, 0);
-        pauseImage.pixelInset = new Rect(-60, -60, 60, 60);
+        pauseImage.transform.position = new Vector3(0, 1, 0);
+        pauseImage.pixelInset = new Rect(0, -60, 60, 60);
 
         Add<startSemafor>(root, "semafor", typeof(Renderer)).textures = new Texture[] { Tex("lights0"), Tex("lights1"), Tex("lights2"), Tex("lights3"), Tex("lights4") };
         Add<ingamePlayerPosGUI>(root, "playerPos", typeof(GUIText));

@@ -65,18 +65,18 @@ public bool ifSprint;
 	public void checkOnTrack()
 	{
 
-		// With no pair set yet, the segment runs between the first and last point, in the
-		// direction given by zpet.
+		// With no pair set yet, a forward circuit starts on the segment from the last point to the
+		// first, the next point ahead; a reverse one (zpet) from the first to the last.
 		if(!CheckPoint1)
 			if(zpet==false)
 			{
-		CheckPoint1= ControlPoints[0];
-		CheckPoint2= ControlPoints[ControlPoints.Length-1];
+		CheckPoint1= ControlPoints[ControlPoints.Length-1];
+		CheckPoint2= ControlPoints[0];
 			}
 			else
 			{
-		CheckPoint1= ControlPoints[ControlPoints.Length-1];
-		CheckPoint2= ControlPoints[0];
+		CheckPoint1= ControlPoints[0];
+		CheckPoint2= ControlPoints[ControlPoints.Length-1];
 			}
 			
 		//calcul for check on track

@@ -49,7 +49,7 @@ public class levelControll : MonoBehaviour
 		// Hides every end-menu plane before anything else so none is visible while the race runs;
 		// LateUpdate turns them back on only once endMenuOn is set.
 		fcDisableAllMenuObject();
-		selectedCar = PlayerPrefs.GetInt("carArrayIndexCarrierData", 0);
+		selectedCar = PlayerPrefs.GetInt("carToLoadData", 0);
 		// The stored index must be within cars, otherwise this throws and no car is spawned.
 		spawnCar = (GameObject)Instantiate(cars[selectedCar], playerStartPosition.transform.position, playerStartPosition.transform.rotation);
 		spawnCar.transform.position = playerStartPosition.position;
@@ -59,7 +59,7 @@ public class levelControll : MonoBehaviour
 		spawnCar.transform.parent = transform;
 		// Read with no default, so a missing key gives 0, which also hides the pause button in
 		// OnGUI.
-		gameControllType = PlayerPrefs.GetInt("ControllTypeData");
+		gameControllType = PlayerPrefs.GetInt("carControllTypeData");
 		spawnCar.SendMessage("setControllType", gameControllType);
 		transform.root.BroadcastMessage("atachtPlayerCar", spawnCar);
 		if (driftMap == isOn)
@@ -148,7 +148,7 @@ public class levelControll : MonoBehaviour
 			{
 				if (GUI.Button(new Rect(Screen.width - 35, 0f, 35f, 35f), pauseButtonTexture))
 				{
-					transform.root.BroadcastMessage("fcPpauseGameButton");
+					transform.root.BroadcastMessage("fcPaused");
 				}
 			}
 			if (startCountTexture != null)
@@ -244,10 +244,9 @@ public class levelControll : MonoBehaviour
 					if (hit.collider.transform.name == "mainMenuEnd")
 					{
 						Time.timeScale = 1f;
-						// NextLevelData 1 is the same value saveTrackState writes for the last
-						// tracks.
-						PlayerPrefs.SetInt("NextLevelData", 1);
-						Application.LoadLevel("emptyLoadingScene");
+						// The loading scene reads LevelToLoadData; level 1 is the main menu.
+						PlayerPrefs.SetInt("LevelToLoadData", 1);
+						Application.LoadLevel("loadingLevel");
 					}
 					if (hit.collider.transform.name == "restartEnd")
 					{
@@ -257,7 +256,9 @@ public class levelControll : MonoBehaviour
 					if (hit.collider.transform.name == "nextRaceEnd")
 					{
 						Time.timeScale = 1f;
-						Application.LoadLevel("emptyLoadingScene");
+						// The next race is the level saveTrackState stored.
+						PlayerPrefs.SetInt("LevelToLoadData", PlayerPrefs.GetInt("NextLevelData"));
+						Application.LoadLevel("loadingLevel");
 					}
 				}
 			}
