@@ -62,7 +62,9 @@ public static class Program
         }
         // A few frames after each command, and on through a level load.
         Host.Frames(5);
+        if (!Host.Loading) return true;
         while (Host.Loading && !Host.Quit) Host.Frames(1);
+        Host.Frames(5);
         return true;
     }
 
@@ -110,6 +112,8 @@ public static class Program
                 Console.WriteLine("  " + g.name + " shows " + r.sharedMaterial.mainTexture.name);
         }
         foreach (string d in Host.Drawn) Console.WriteLine("  gui " + d);
+        GameObject car = Host.Scene.FirstOrDefault(g => g.active && g.CompareTag("Player"));
+        if (car != null) Console.WriteLine("  player car at " + car.transform.position + " facing " + car.transform.eulerAngles.y);
         Console.WriteLine("  clickable: " + string.Join(" ", Host.Scene
             .Where(g => g.active && g.renderer != null && g.collider != null && g.collider.enabled && !g.collider.isTrigger).Select(g => g.name).Distinct()));
     }

@@ -259,7 +259,7 @@ public static class Scenes
         GameObject root = Root(map < 0 ? "playground" : "track" + map);
 
         fadeCamera fade = (fadeCamera)camera.AddComponent(typeof(fadeCamera));
-        fade.cookShadersCover = new Material(Shader.Find("Particles/Additive")) { name = "cover" };
+        fade.cookShadersCover = new Material(Shader.Find("Particles/Additive")) { mainTexture = Tex("cover") };
         qualitySettings quality = (qualitySettings)camera.AddComponent(typeof(qualitySettings));
         quality.mainCameraObject = camera.GetComponent<Camera>();
         quality.bloom = (BloomAndLensFlares)camera.AddComponent(typeof(BloomAndLensFlares));
