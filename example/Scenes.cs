@@ -145,7 +145,7 @@ public static class Scenes
         for (int i = 1; i <= 4; i++) Label("mapPoint" + i, parts[1]);
         Label("Back", parts[2]);
 
-        // 4: the cars; 5: the car arrows.
+        // 4: the cars, whose saved one the title page shows too; 5: the car arrows.
         menu.ifCarLockedText = Text("carLockText", parts[4]);
         TextMesh carInfo = Text("carInfo", parts[4]);
         for (int g = 1; g <= 3; g++) Label("carGroup" + g + "Select", parts[4]);
@@ -168,7 +168,7 @@ public static class Scenes
         menu.carGroup1 = new[] { cars[0], cars[1] };
         menu.carGroup2 = new[] { cars[2], cars[3], cars[4] };
         menu.carGroup3 = new[] { cars[5] };
-        Add<carsInMenuFirts>(parts[4], "carsFirst").cars = cars;
+        Add<carsInMenuFirts>(parts[0], "carsFirst").cars = cars;
         Label("carArrowLeft", parts[5]);
         Label("carArrowRight", parts[5]);
 
