@@ -219,6 +219,7 @@ public class RaceTests : EngineTest
         Assert.Equal((60f, 11f), (AI("TruckAI(Clone)").maxSpeedVelocity, AI("TruckAI(Clone)").steerSize));
         Assert.Equal((65f, 8f), (AI("AI_stix(Clone)").maxSpeedVelocity, AI("AI_stix(Clone)").steerSize));
         Assert.Equal((50f, 7f), (AI("205AI(Clone)").maxSpeedVelocity, AI("205AI(Clone)").steerSize));
+        Assert.Equal(new[] { -4f, 0f, 4f }, new[] { "205AI(Clone)", "TruckAI(Clone)", "AI_stix(Clone)" }.Select(n => Find(n).transform.position.x));
         Assert.Matches("^205_diff[2-6]$", Find("205AI(Clone)").GetComponent<AICarManagerTextures>().mainTexture.name);
         Assert.Equal(new[] { "wp3", "wp2", "wp1", "wp0" }, AI("TruckAI(Clone)").waypoints.Select(w => w.name));
         Assert.All(Script<waypointManager>().waypoints, w => Assert.False(w.renderer.enabled));

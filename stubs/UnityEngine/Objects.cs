@@ -38,9 +38,9 @@ namespace UnityEngine
             var map = new Dictionary<object, object>();
             GameObject clone = Host.CloneTree(source, map);
             clone.name = source.name + "(Clone)";
+            Host.CopyFields(map);
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            Host.CopyFields(map);
             Host.AddToScene(clone, true);
             return (Object)map[original];
         }
