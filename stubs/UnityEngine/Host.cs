@@ -295,9 +295,10 @@ namespace UnityEngine
             return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        internal static void Report(string name, int received)
+        internal static void Report(string name, object value, int received)
         {
-            if (received == 0) Console.Error.WriteLine("SendMessage " + name + " has no receiver!");
+            string shown = value == null ? "" : " (" + System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) + ")";
+            if (received == 0) Console.Error.WriteLine("SendMessage " + name + shown + " has no receiver!");
         }
 
         internal static void StartCoroutine(MonoBehaviour b, IEnumerator body)

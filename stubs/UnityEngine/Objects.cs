@@ -130,21 +130,21 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            Host.Report(methodName, Host.Deliver(this, methodName, value));
+            Host.Report(methodName, value, Host.Deliver(this, methodName, value));
         }
 
         public void BroadcastMessage(string methodName, object value = null)
         {
             int n = Host.Deliver(this, methodName, value);
             foreach (GameObject go in Host.Descendants(this)) n += Host.Deliver(go, methodName, value);
-            Host.Report(methodName, n);
+            Host.Report(methodName, value, n);
         }
 
         public void SendMessageUpwards(string methodName, object value = null)
         {
             int n = 0;
             for (Transform t = transform; t != null; t = t.parent) n += Host.Deliver(t.gameObject, methodName, value);
-            Host.Report(methodName, n);
+            Host.Report(methodName, value, n);
         }
     }
 
