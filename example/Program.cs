@@ -8,7 +8,7 @@ using UnityEngine;
 public static class Program
 {
     const string Help = "commands: click NAME | tap X Y | type TEXT (\\b backspace, \\n return) | key NAME | wait SECONDS | "
-        + "drive NAME | drive X Z | send MESSAGE [VALUE] | show | prefs | quit";
+        + "drive NAME | drive X Z | speed N | send MESSAGE [VALUE] | show | prefs | quit";
 
     public static void Main(string[] args)
     {
@@ -54,6 +54,7 @@ public static class Program
             case "key": Host.Key(rest); break;
             case "wait": Host.Run(Number(rest)); return true;
             case "drive": Drive(rest.Split(' ')); break;
+            case "speed": Speed(Number(rest)); break;
             case "send": Send(rest); break;
             case "show": Show(); return true;
             case "prefs": foreach (var p in PlayerPrefs.All) Console.WriteLine("  " + p.Key + " = " + p.Value); return true;
@@ -68,16 +69,33 @@ public static class Program
         return true;
     }
 
+    /// <summary>The player car's collider, two levels below its body.</summary>
+    static Collider PlayerCar()
+    {
+        Collider car = Host.Scene.Where(g => g.active && g.CompareTag("Player")).Select(g => g.collider).FirstOrDefault();
+        if (car == null) Console.WriteLine("no player car here");
+        return car;
+    }
+
     /// <summary>The physics' part: the player car moves onto an object, firing its trigger, or to a place.</summary>
     public static void Drive(params string[] to)
     {
-        Collider car = Host.Scene.Where(g => g.active && g.CompareTag("Player")).Select(g => g.collider).FirstOrDefault();
-        if (car == null) { Console.WriteLine("no player car here"); return; }
+        Collider car = PlayerCar();
+        if (car == null) return;
         Transform body = car.transform.parent.parent;
         GameObject target = to.Length == 1 ? Host.Find(to[0]) : null;
         if (to.Length == 1 && target == null) { Console.WriteLine("nothing named " + to[0]); return; }
         body.position = target != null ? target.transform.position : new Vector3(Number(to[0]), body.position.y, Number(to[1]));
         if (target != null && target.collider != null && target.collider.isTrigger) Host.Contact(target, car);
+    }
+
+    /// <summary>The physics' part: the player car's velocity, the given units a second the way it faces.</summary>
+    public static void Speed(float unitsPerSecond)
+    {
+        Collider car = PlayerCar();
+        if (car == null) return;
+        Transform body = car.transform.parent.parent;
+        body.rigidbody.velocity = body.rotation * new Vector3(0, 0, unitsPerSecond);
     }
 
     /// <summary>A message broadcast from the scene root, standing in for the scripts of the full game.</summary>
@@ -114,6 +132,15 @@ public static class Program
         foreach (string d in Host.Drawn) Console.WriteLine("  gui " + d);
         GameObject car = Host.Scene.FirstOrDefault(g => g.active && g.CompareTag("Player"));
         if (car != null) Console.WriteLine("  player car at " + car.transform.position + " facing " + car.transform.eulerAngles.y);
+        foreach (AICar_Script ai in Host.Scene.Where(g => g.active).Select(g => g.GetComponent<AICar_Script>()).Where(a => a != null))
+            Console.WriteLine("  AI " + ai.name + " at " + ai.transform.position + " facing " + ai.transform.eulerAngles.y
+                + " steer " + ai.inputSteer.ToString("0.00") + " throttle " + ai.inputTorque.ToString("0.00") + " gear " + ai.CurrentGear);
+        foreach (GameObject g in Host.Scene.Where(g => g.active && g.rigidbody != null && g.rigidbody.velocity.magnitude > 0))
+            Console.WriteLine("  " + g.name + " moves at " + g.rigidbody.velocity);
+        qualitySettings quality = Host.Scene.Select(g => g.GetComponent<qualitySettings>()).FirstOrDefault(q => q != null);
+        if (quality != null)
+            Console.WriteLine("  fog " + (RenderSettings.fog ? "on" : "off") + ", effects:" + (quality.bloom.enabled ? " bloom" : "")
+                + (quality.ssaoe.enabled ? " SSAO" : "") + (quality.aaEffect.enabled ? " antialiasing" : ""));
         Console.WriteLine("  clickable: " + string.Join(" ", Host.Scene
             .Where(g => g.active && g.renderer != null && g.collider != null && g.collider.enabled && !g.collider.isTrigger).Select(g => g.name).Distinct()));
     }

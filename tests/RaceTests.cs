@@ -42,7 +42,7 @@ public class RaceTests : EngineTest
         Host.Run(3.4f);
         Assert.DoesNotContain(Host.Drawn, d => d.StartsWith("texture count"));
         Assert.All(Host.Scene.Select(g => g.GetComponent<AICar_Script>()).Where(a => a != null), a => Assert.True(a.canMove));
-        car.rigidbody.velocity = new Vector3(0, 0, 30);
+        Program.Speed(30);
         Host.Run(0.2f);
         Assert.Equal(("LAP 1/3", "SPEED 66 MPH", "POS 0/4"), (Hud("textLapWhite"), Hud("textSpeedWhite"), Hud("textPosWhite")));
     }
@@ -339,7 +339,7 @@ public class RaceTests : EngineTest
         Drive("gate1", "gate1");
         Assert.Equal(30f, gates.points);
 
-        Race.spawnCar.rigidbody.velocity = new Vector3(0, 0, 20);
+        Program.Speed(20);
         Drive("crashGate");
         GameObject part = Find("crashPart1");
         Assert.Equal(0.1f, part.rigidbody.mass);
