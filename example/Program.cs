@@ -69,20 +69,25 @@ public static class Program
         return true;
     }
 
-    /// <summary>The player car's collider, two levels below its body.</summary>
+    /// <summary>The player car's collider, two levels below its body, or null with none in the scene.</summary>
     static Collider PlayerCar()
     {
-        Collider car = Host.Scene.Where(g => g.active && g.CompareTag("Player")).Select(g => g.collider).FirstOrDefault();
+        return Host.Scene.Where(g => g.active && g.CompareTag("Player")).Select(g => g.collider).FirstOrDefault();
+    }
+
+    /// <summary>The player car's body, which holds its rigidbody, or null after saying there is none.</summary>
+    static Transform PlayerBody(out Collider car)
+    {
+        car = PlayerCar();
         if (car == null) Console.WriteLine("no player car here");
-        return car;
+        return car == null ? null : car.transform.parent.parent;
     }
 
     /// <summary>The physics' part: the player car moves onto an object, firing its trigger, or to a place.</summary>
     public static void Drive(params string[] to)
     {
-        Collider car = PlayerCar();
-        if (car == null) return;
-        Transform body = car.transform.parent.parent;
+        Transform body = PlayerBody(out Collider car);
+        if (body == null) return;
         GameObject target = to.Length == 1 ? Host.Find(to[0]) : null;
         if (to.Length == 1 && target == null) { Console.WriteLine("nothing named " + to[0]); return; }
         body.position = target != null ? target.transform.position : new Vector3(Number(to[0]), body.position.y, Number(to[1]));
@@ -92,9 +97,8 @@ public static class Program
     /// <summary>The physics' part: the player car's velocity, the given units a second the way it faces.</summary>
     public static void Speed(float unitsPerSecond)
     {
-        Collider car = PlayerCar();
-        if (car == null) return;
-        Transform body = car.transform.parent.parent;
+        Transform body = PlayerBody(out _);
+        if (body == null) return;
         body.rigidbody.velocity = body.rotation * new Vector3(0, 0, unitsPerSecond);
     }
 
@@ -130,7 +134,7 @@ public static class Program
                 Console.WriteLine("  " + g.name + " shows " + r.sharedMaterial.mainTexture.name);
         }
         foreach (string d in Host.Drawn) Console.WriteLine("  gui " + d);
-        GameObject car = Host.Scene.FirstOrDefault(g => g.active && g.CompareTag("Player"));
+        Collider car = PlayerCar();
         if (car != null) Console.WriteLine("  player car at " + car.transform.position + " facing " + car.transform.eulerAngles.y);
         foreach (AICar_Script ai in Host.Scene.Where(g => g.active).Select(g => g.GetComponent<AICar_Script>()).Where(a => a != null))
             Console.WriteLine("  AI " + ai.name + " at " + ai.transform.position + " facing " + ai.transform.eulerAngles.y

@@ -297,8 +297,9 @@ namespace UnityEngine
 
         internal static void Report(string name, object value, int received)
         {
+            if (received > 0) return;
             string shown = value == null ? "" : " (" + System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) + ")";
-            if (received == 0) Console.Error.WriteLine("SendMessage " + name + shown + " has no receiver!");
+            Console.Error.WriteLine("SendMessage " + name + shown + " has no receiver!");
         }
 
         internal static void StartCoroutine(MonoBehaviour b, IEnumerator body)
