@@ -90,6 +90,8 @@ public class ingameMenu : MonoBehaviour
                 }
                 if (((UnityEngine.Object) ((Component) hit.collider).gameObject).name == "mainMenu")
                 {
+                    // As on restart, or the loading scene would run with time frozen.
+                    Time.timeScale = 1f;
                     PlayerPrefs.SetInt("EndInGameMenuData", 1);
                     // Level index 1 is loaded as the main menu. The flag is saved for whatever
                     // reads EndInGameMenuData.

@@ -177,7 +177,10 @@ public class RaceTests : EngineTest
         Assert.Equal(Track(0), PlayerPrefs.GetInt("LevelToLoadData"));
         Settle();
         Assert.Equal("track0", Application.loadedLevelName);
+        Click("continue");
+        Host.Key("escape");
         Click("mainMenu");
+        Assert.Equal(("loadingLevel", 1f), (Application.loadedLevelName, Time.timeScale));
         Settle();
         Assert.Equal("mainMenu", Application.loadedLevelName);
         Assert.True(Find("mapPoint1").active);
