@@ -26,9 +26,9 @@ public class playerManagerTextures : MonoBehaviour
 
     public virtual void Start()
     {
-        // Reads the shared "skinIndexData" key; OnEnable runs before Start and reads the per-car
-        // key, and this value overwrites it.
-        skinIndex = PlayerPrefs.GetInt("skinIndexData", 0);
+        // Reads the same per-car key as OnEnable, which runs before Start, so the car keeps its
+        // own skin; the shared "skinIndexData" key holds the last skin chosen for any car.
+        skinIndex = PlayerPrefs.GetInt(gameObject.name + "Data" + "skin", 0);
         carName = gameObject.transform.gameObject.name;
         fcChangeCarColor();
     }

@@ -430,7 +430,7 @@ public class RaceTests : EngineTest
     [Fact]
     public void HiddenRenderersStayOffAndThePlayerCarWearsTheChosenSkin()
     {
-        PlayerPrefs.SetInt("skinIndexData", 3);
+        PlayerPrefs.SetInt("205Dataskin", 3);
         Host.Begin(Track(0));
         Assert.False(Find("hiddenMesh").renderer.enabled || Find("carShadow").renderer.enabled);
         Component[] parts = Race.spawnCar.GetComponentsInChildren(typeof(Renderer));
