@@ -226,7 +226,7 @@ public static class Scenes
         foreach (GameObject part in parts) part.SetActiveRecursively(false);
         menu.races = new[] { 1, 1, 1, 1, 0, 1, 1, 1, 0, 0, 1, 1, 1, 0 };
         menu.carList = new[] { 1, 1, 0, 0, 0, 0 };
-        menu.carGroupType1Active = 1;
+        menu.carGroupType1Active = menu.carGroupType2Active = menu.carGroupType3Active = 1;
     }
 
     static GameObject PlayerCar(string name, string model)

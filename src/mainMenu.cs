@@ -376,14 +376,14 @@ public class mainMenu : MonoBehaviour {
 				}
 				
 				//Car group selecting 
-				if (hit.collider.gameObject.name == "carGroup3Select" && carGroupType1Active == 1){		//Click on selecting car group 
+				if (hit.collider.gameObject.name == "carGroup3Select" && carGroupType3Active == 1){		//Click on selecting car group 
 					carGroupType = 2;
 					// Hides every car in every group before showing the first of the new group.
 					disableAllCars();
 					selectCarGroup3(0);
 					fcIsCarLocked();
 				}
-				if (hit.collider.gameObject.name == "carGroup2Select" && carGroupType1Active == 1){		//Click on selecting car group 
+				if (hit.collider.gameObject.name == "carGroup2Select" && carGroupType2Active == 1){		//Click on selecting car group 
 					carGroupType = 1;
 					disableAllCars();
 					selectCarGroup2(0);
