@@ -97,6 +97,8 @@ public bool ifSprint;
 	/// </summary>
 	public void CPKolize(Transform CP)
 	{
+		// A point passed before the first check still counts: the starting pair is set first.
+		if(!CheckPoint1) checkOnTrack();
 		if(CP.transform.name == CheckPoint2.transform.name)
 		
 		if(zpet==false)// check next point
