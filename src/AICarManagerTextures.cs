@@ -136,13 +136,13 @@ public class AICarManagerTextures : MonoBehaviour
         }
         // Reading .material makes a per-renderer material copy, so this car's skin does not change
         // other cars sharing it.
-        kastlRenderer.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
-        kapotaRendrer.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
-        naraznikPredni.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
-        naraznikZadni.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
+        kastlRenderer.GetComponent<Renderer>().material.mainTexture = mainTexture;
+        kapotaRendrer.GetComponent<Renderer>().material.mainTexture = mainTexture;
+        naraznikPredni.GetComponent<Renderer>().material.mainTexture = mainTexture;
+        naraznikZadni.GetComponent<Renderer>().material.mainTexture = mainTexture;
 
         // kridlo is optional; the other four parts must be assigned or this throws.
         if (kridlo != null)
-            kridlo.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
+            kridlo.GetComponent<Renderer>().material.mainTexture = mainTexture;
     }
 }

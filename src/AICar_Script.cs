@@ -92,11 +92,11 @@ public class AICar_Script : MonoBehaviour
         bool active = true;
         // Drag grows by 2 each physics step above the cap. While canMove is set, Update resets
         // drag to speed / 220 (0.3 at 66) every frame, so the extra lasts only until then.
-        if ((double) this.gameObject.rigidbody.velocity.magnitude > (double) this.maxSpeedVelocity)
+        if (this.gameObject.rigidbody.velocity.magnitude > this.maxSpeedVelocity)
             this.gameObject.rigidbody.drag += 2f;
         // resetCarPosition sets detectCanotMove before its first wait, which keeps a single reset
         // pending.
-        if ((double) this.gameObject.rigidbody.velocity.magnitude < 0.100000001490116 &&
+        if (this.gameObject.rigidbody.velocity.magnitude < 0.1f &&
             !this.detectCanotMove && this.canMove == active)
             this.StartCoroutine_Auto(this.resetCarPosition());
         WheelHit wheelHit;
@@ -133,20 +133,15 @@ public class AICar_Script : MonoBehaviour
         this.gameObject.rigidbody.drag = this.gameObject.rigidbody.velocity.magnitude / 220f;
         this.NavigateTowardsWaypoint();
         // Wheel rpm of 200 and 220 with ratio 4 gives 840 engine rpm.
-        this.EngineRPM = (float) (((double) this.FrontLeftWheel.rpm + (double) this.FrontRightWheel.rpm) / 2.0 *
-                                  (double) this.GearRatio[this.CurrentGear]);
+        this.EngineRPM = (this.FrontLeftWheel.rpm + this.FrontRightWheel.rpm) / 2f * this.GearRatio[this.CurrentGear];
         this.ShiftGears();
         // Pitch runs from 1 at rest to 2 at MaxEngineRPM and above.
         this.gameObject.audio.pitch = Mathf.Abs(this.EngineRPM / this.MaxEngineRPM) + 1f;
-        if ((double) this.gameObject.audio.pitch > 2.0)
+        if (this.gameObject.audio.pitch > 2f)
             this.gameObject.audio.pitch = 2f;
         // Torque falls as the ratio grows: 600 / 4 * 0.9 = 135. A zero ratio divides by zero.
-        this.FrontLeftWheel.motorTorque = (float) ((double) this.EngineTorque /
-                                                   (double) this.GearRatio[this.CurrentGear] *
-                                                   (double) this.inputTorque);
-        this.FrontRightWheel.motorTorque = (float) ((double) this.EngineTorque /
-                                                    (double) this.GearRatio[this.CurrentGear] *
-                                                    (double) this.inputTorque);
+        this.FrontLeftWheel.motorTorque = this.EngineTorque / this.GearRatio[this.CurrentGear] * this.inputTorque;
+        this.FrontRightWheel.motorTorque = this.EngineTorque / this.GearRatio[this.CurrentGear] * this.inputTorque;
         this.FrontLeftWheel.steerAngle = this.steerSize * this.inputSteer;
         this.FrontRightWheel.steerAngle = this.steerSize * this.inputSteer;
     }
@@ -159,12 +154,12 @@ public class AICar_Script : MonoBehaviour
     public virtual void ShiftGears()
     {
         int currentGear;
-        if ((double) this.EngineRPM >= (double) this.MaxEngineRPM)
+        if (this.EngineRPM >= this.MaxEngineRPM)
         {
             currentGear = this.CurrentGear;
             for (int index = 0; index < this.GearRatio.Length; ++index)
             {
-                if ((double) this.FrontLeftWheel.rpm * (double) this.GearRatio[index] < (double) this.MaxEngineRPM)
+                if (this.FrontLeftWheel.rpm * this.GearRatio[index] < this.MaxEngineRPM)
                 {
                     currentGear = index;
                     break;
@@ -174,12 +169,12 @@ public class AICar_Script : MonoBehaviour
             this.CurrentGear = currentGear;
         }
 
-        if ((double) this.EngineRPM > (double) this.MinEngineRPM)
+        if (this.EngineRPM > this.MinEngineRPM)
             return;
         currentGear = this.CurrentGear;
         for (int index = this.GearRatio.Length - 1; index >= 0; --index)
         {
-            if ((double) this.FrontLeftWheel.rpm * (double) this.GearRatio[index] > (double) this.MinEngineRPM)
+            if (this.FrontLeftWheel.rpm * this.GearRatio[index] > this.MinEngineRPM)
             {
                 currentGear = index;
                 break;
@@ -195,7 +190,7 @@ public class AICar_Script : MonoBehaviour
         // The container's own Transform comes first and is dropped; all descendants follow in
         // hierarchy order. The container needs at least one child, and waypointContainer and
         // reverseAiPoint must be set before Start.
-        UnityScript.Lang.Array array = (UnityScript.Lang.Array) (System.Array) this.waypointContainer.GetComponentsInChildren(typeof(Transform));
+        UnityScript.Lang.Array array = (UnityScript.Lang.Array) this.waypointContainer.GetComponentsInChildren(typeof(Transform));
         array.RemoveAt(0);
         if (this.reverseAiPoint == reversed)
             array.Reverse();
@@ -209,9 +204,9 @@ public class AICar_Script : MonoBehaviour
         // Range(int, int) excludes the max, giving -6..5. Rolls of 0..2 become 2 and -2..-1 become
         // -2, so the offset is never -1, 0 or 1.
         this.randomPos = UnityEngine.Random.Range(-6, 6);
-        if ((double) this.randomPos <= 2.0 && (double) this.randomPos >= 0.0)
+        if (this.randomPos <= 2 && this.randomPos >= 0)
             this.randomPos = (int) rightOffset;
-        if ((double) this.randomPos < -2.0 || (double) this.randomPos > 0.0)
+        if (this.randomPos < -2 || this.randomPos > 0)
             return;
         this.randomPos = (int) leftOffset;
     }
@@ -222,9 +217,9 @@ public class AICar_Script : MonoBehaviour
         float leftOffset = -2.1f;
         // Rolls -12..11, with the same folding of small values to ±2.
         this.randomPos = UnityEngine.Random.Range(-12, 12);
-        if ((double) this.randomPos <= 2.0 && (double) this.randomPos >= 0.0)
+        if (this.randomPos <= 2 && this.randomPos >= 0)
             this.randomPos = (int) rightOffset;
-        if ((double) this.randomPos < -2.0 || (double) this.randomPos > 0.0)
+        if (this.randomPos < -2 || this.randomPos > 0)
             return;
         this.randomPos = (int) leftOffset;
     }
@@ -235,22 +230,22 @@ public class AICar_Script : MonoBehaviour
         // plus the same offset, so that also adds to the distance.
         Vector3 vector3 =
             this.transform.InverseTransformPoint(new Vector3(
-                this.waypoints[this.currentWaypoint].position.x + (float) this.randomPos,
-                this.transform.position.y + (float) this.randomPos,
-                this.waypoints[this.currentWaypoint].position.z + (float) this.randomPos));
+                this.waypoints[this.currentWaypoint].position.x + this.randomPos,
+                this.transform.position.y + this.randomPos,
+                this.waypoints[this.currentWaypoint].position.z + this.randomPos));
         // Sine of the angle to the target, in -1..1.
         this.inputSteer = vector3.x / vector3.magnitude;
         // Below 0.4 (about 24°), throttle follows how straight ahead the target lies. Sharper
         // turns coast above 30 and use 0.9 otherwise.
-        if ((double) Mathf.Abs(this.inputSteer) < 0.400000005960464)
+        if (Mathf.Abs(this.inputSteer) < 0.4f)
             this.inputTorque = Mathf.Abs(vector3.z / vector3.magnitude - Mathf.Abs(this.inputSteer));
-        else if ((double) this.gameObject.rigidbody.velocity.magnitude > 30.0)
+        else if (this.gameObject.rigidbody.velocity.magnitude > 30f)
             this.inputTorque = 0.0f;
         else
             this.inputTorque = 0.9f;
         // Within 30 units the next waypoint is taken with a new offset, wrapping to 0 after the
         // last.
-        if ((double) vector3.magnitude >= 30.0)
+        if (vector3.magnitude >= 30f)
             return;
         ++this.currentWaypoint;
         this.randomWaypointPos();
@@ -266,7 +261,7 @@ public class AICar_Script : MonoBehaviour
         if (!_canMove)
             this.canMove = _canMove;
         this.delayTime = UnityEngine.Random.Range(0.1f, 0.3f);
-        yield return (object) new WaitForSeconds(this.delayTime);
+        yield return new WaitForSeconds(this.delayTime);
         this.canMove = _canMove;
     }
 
@@ -279,11 +274,11 @@ public class AICar_Script : MonoBehaviour
         if (!this.endGame)
         {
             this.detectCanotMove = true;
-            yield return (object) new WaitForSeconds(2.5f);
-            if ((double) this.gameObject.rigidbody.velocity.magnitude < 0.100000001490116)
+            yield return new WaitForSeconds(2.5f);
+            if (this.gameObject.rigidbody.velocity.magnitude < 0.1f)
             {
                 int previousWaypoint = (this.currentWaypoint - 1 + this.waypoints.Length) % this.waypoints.Length;
-                this.transform.position = (((Component) this.waypoints[previousWaypoint]).transform).position;
+                this.transform.position = this.waypoints[previousWaypoint].position;
                 this.transform.rotation = this.waypoints[previousWaypoint].rotation;
                 this.detectCanotMove = false;
             }
@@ -294,7 +289,7 @@ public class AICar_Script : MonoBehaviour
 
     public virtual void fcDestroyCarsAfterRace()
     {
-        UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+        Destroy(this.gameObject);
     }
 
 

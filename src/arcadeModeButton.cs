@@ -14,7 +14,7 @@ public class arcadeModeButton : MonoBehaviour
     
     public virtual void Start()
     {
-        textObject = (TextMesh) ((Component) this).gameObject.GetComponent(typeof(TextMesh));
+        textObject = (TextMesh) gameObject.GetComponent(typeof(TextMesh));
         // The stored value defaults to 1, so arcade mode counts as on when nothing has been saved
         // yet.
         arcadeMode = PlayerPrefs.GetInt("arcadeData", 1);
@@ -37,7 +37,7 @@ public class arcadeModeButton : MonoBehaviour
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // Only a click that hits a collider named exactly "arcadeModeOnOf" within 100 units
             // toggles the mode.
-            if (Physics.Raycast(ray, out hit, 100f) && ((UnityEngine.Object) ((Component) hit.collider).gameObject).name == "arcadeModeOnOf")
+            if (Physics.Raycast(ray, out hit, 100f) && hit.collider.gameObject.name == "arcadeModeOnOf")
             {
                 // Any value other than 0 is treated as on and flips to 0. The on-screen text and
                 // the saved value are written together so they stay in step.

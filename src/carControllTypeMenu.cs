@@ -31,13 +31,13 @@ public class carControllTypeMenu : MonoBehaviour
             {
                 // The arrows clamp the index to the range from 0 to typeString.Length - 1. Nothing
                 // wraps around, so clicks at either end do nothing.
-                if (((UnityEngine.Object) ((Component) hit.collider).gameObject).name == "carControllArrowLeft" && typeIndex > 0)
+                if (hit.collider.gameObject.name == "carControllArrowLeft" && typeIndex > 0)
                 {
                     typeIndex--;
                     controllTypeText.text = typeString[typeIndex];
                     PlayerPrefs.SetInt("carControllTypeData", typeIndex);
                 }
-                if (((UnityEngine.Object) ((Component) hit.collider).gameObject).name == "carControllArrowRight" && typeIndex < ((System.Array) typeString).Length - 1)
+                if (hit.collider.gameObject.name == "carControllArrowRight" && typeIndex < typeString.Length - 1)
                 {
                     typeIndex++;
                     controllTypeText.text = typeString[typeIndex];

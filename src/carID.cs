@@ -23,6 +23,6 @@ public class carID : MonoBehaviour
     public virtual void OnEnable()
     {
         carInfoText.text = desctription;
-        ((Component) ((Transform) ((Component) this).transform.root)).BroadcastMessage("setCarID", (object) fj);
+        transform.root.BroadcastMessage("setCarID", fj);
     }
 }

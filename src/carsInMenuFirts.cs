@@ -25,7 +25,7 @@ public class carsInMenuFirts : MonoBehaviour
     /// </summary>
     public virtual void selectCarsInMenuFirst(int _carIndex)
     {
-        for (int i = 0; i < ((System.Array) cars).Length; i++)
+        for (int i = 0; i < cars.Length; i++)
         {
             cars[i].SetActiveRecursively(false);
         }

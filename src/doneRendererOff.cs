@@ -17,6 +17,6 @@ public class doneRendererOff : MonoBehaviour
     /// </summary>
     public virtual void fcDoneRendererOff(bool _off)
     {
-        ((Component) this).gameObject.renderer.enabled = _off;
+        gameObject.renderer.enabled = _off;
     }
 }

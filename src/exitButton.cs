@@ -19,7 +19,7 @@ public class exitButton : MonoBehaviour
         fcPlatformType();
         if (platformType == 1)
         {
-            ((Component) this).gameObject.SetActiveRecursively(false);
+            gameObject.SetActiveRecursively(false);
             renderPart.renderer.enabled = false;
         }
     }

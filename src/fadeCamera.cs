@@ -28,7 +28,7 @@ public class fadeCamera : MonoBehaviour
     public virtual GameObject CreateCameraCoverPlane()
     {
         this.cookShadersObject = GameObject.CreatePrimitive(PrimitiveType.Cube);
-        UnityEngine.Object.Destroy((UnityEngine.Object) ((BoxCollider) this.cookShadersObject.GetComponent(typeof(BoxCollider))));
+        Destroy(this.cookShadersObject.GetComponent(typeof(BoxCollider)));
         this.cookShadersObject.renderer.material = this.cookShadersCover;
         this.cookShadersObject.transform.parent = this.transform;
         this.cookShadersObject.transform.localPosition = Vector3.zero;
@@ -56,9 +56,9 @@ public class fadeCamera : MonoBehaviour
     /// </summary>
     public virtual void DestroyCameraCoverPlane()
     {
-        if ((bool) this.cookShadersObject)
-            UnityEngine.Object.DestroyImmediate((UnityEngine.Object) this.cookShadersObject);
-        this.cookShadersObject = (GameObject) null;
+        if (this.cookShadersObject)
+            DestroyImmediate(this.cookShadersObject);
+        this.cookShadersObject = null;
     }
 
     /// <summary>

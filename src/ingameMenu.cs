@@ -32,12 +32,12 @@ public class ingameMenu : MonoBehaviour
         // always gets 2.
         platformType = PlayerPrefs.GetInt("platformTypeData", 0);
         platformType = 2;
-        ((Component) ((Transform) ((Component) this).transform.root)).BroadcastMessage("setControllType", (object) platformType);
+        transform.root.BroadcastMessage("setControllType", platformType);
     }
     
     public virtual void Start()
     {
-        ((Component) ((Transform) ((Component) this).transform.root)).BroadcastMessage("WhiteOut");
+        transform.root.BroadcastMessage("WhiteOut");
         // Run here for the pre-race menu. When endRace is still true, it only shows the cursor.
         fcPaused();
         mute = PlayerPrefs.GetInt("MuteData", 0);
@@ -66,7 +66,7 @@ public class ingameMenu : MonoBehaviour
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit, 100f))
             {
-                if (((UnityEngine.Object) ((Component) hit.collider).gameObject).name == "continue")
+                if (hit.collider.gameObject.name == "continue")
                 {
                     fcUnPaused();
                     // Only the first "continue" starts the race, plus the start lights and the
@@ -75,11 +75,11 @@ public class ingameMenu : MonoBehaviour
                     if (!raceStarted)
                     {
                         raceStarted = true;
-                        ((Component) ((Transform) ((Component) this).transform.root)).BroadcastMessage("startRace");
-                        ((Component) ((Transform) ((Component) this).transform.root)).BroadcastMessage("startSceneSignal");
+                        transform.root.BroadcastMessage("startRace");
+                        transform.root.BroadcastMessage("startSceneSignal");
                     }
                 }
-                if (((UnityEngine.Object) ((Component) hit.collider).gameObject).name == "restart")
+                if (hit.collider.gameObject.name == "restart")
                 {
                     // The time scale is reset before loading, or a paused time scale of 0 would
                     // carry into the reloaded level.
@@ -88,7 +88,7 @@ public class ingameMenu : MonoBehaviour
                     PlayerPrefs.SetInt("LevelToLoadData", Application.loadedLevel);
                     Application.LoadLevel("loadingLevel");
                 }
-                if (((UnityEngine.Object) ((Component) hit.collider).gameObject).name == "mainMenu")
+                if (hit.collider.gameObject.name == "mainMenu")
                 {
                     // As on restart, or the loading scene would run with time frozen.
                     Time.timeScale = 1f;
@@ -115,7 +115,7 @@ public class ingameMenu : MonoBehaviour
             }
             else
             {
-                Time.timeScale = (float) 0;
+                Time.timeScale = 0f;
             }
             paused = true;
             // Audio is paused only when mute is 0. With mute set, the listener is left alone so it
@@ -123,9 +123,9 @@ public class ingameMenu : MonoBehaviour
             if (mute == 0)
             {
                 AudioListener.pause = true;
-                AudioListener.volume = (float) 0;
+                AudioListener.volume = 0f;
             }
-            for (int i = 0; i < ((System.Array) menuParts).Length; i++)
+            for (int i = 0; i < menuParts.Length; i++)
             {
                 menuParts[i].SetActiveRecursively(true);
             }
@@ -142,7 +142,7 @@ public class ingameMenu : MonoBehaviour
             AudioListener.pause = false;
             AudioListener.volume = 1f;
         }
-        for (int i = 0; i < ((System.Array) menuParts).Length; i++)
+        for (int i = 0; i < menuParts.Length; i++)
         {
             menuParts[i].SetActiveRecursively(false);
         }
@@ -151,7 +151,7 @@ public class ingameMenu : MonoBehaviour
     public virtual void fcPuasedAtStart()
     {
         paused = true;
-        Time.timeScale = (float) 0;
+        Time.timeScale = 0f;
     }
     
     /// <summary>

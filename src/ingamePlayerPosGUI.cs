@@ -15,7 +15,7 @@ public class ingamePlayerPosGUI : MonoBehaviour
     
     public virtual void Start()
     {
-        gui = (GUIText) ((Component) this).GetComponent(typeof(GUIText));
+        gui = (GUIText) GetComponent(typeof(GUIText));
         // A single space is used so the text starts blank.
         gui.text = " ";
     }
@@ -29,7 +29,7 @@ public class ingamePlayerPosGUI : MonoBehaviour
         if (started == isOn)
         {
             // Produces text such as "POS 2/4". The field total is fixed at 4.
-            gui.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("POS ", (object) staticPlayerPos), "/4");
+            gui.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("POS ", staticPlayerPos), "/4");
         }
     }
     
@@ -39,7 +39,7 @@ public class ingamePlayerPosGUI : MonoBehaviour
     /// </summary>
     public virtual IEnumerator startSceneSignal()
     {
-        yield return new WaitForSeconds((float) 6);
+        yield return new WaitForSeconds(6f);
         started = true;
     }
     

@@ -17,7 +17,7 @@ public class loadingLevel : MonoBehaviour
         Screen.showCursor = false;
         // Four dot stages 0.3 s apart repeat every 1.2 s, which cycles Loading, Loading.,
         // Loading.., Loading...
-        InvokeRepeating("fcLoadingProgress1", (float) 0, 1.2f);
+        InvokeRepeating("fcLoadingProgress1", 0f, 1.2f);
         InvokeRepeating("fcLoadingProgress2", 0.3f, 1.2f);
         InvokeRepeating("fcLoadingProgress3", 0.6f, 1.2f);
         InvokeRepeating("fcLoadingProgress4", 0.9f, 1.2f);

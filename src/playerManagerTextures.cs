@@ -162,14 +162,14 @@ public class playerManagerTextures : MonoBehaviour
         }
 
         // Assigning through .material gives each part its own material instance.
-        kastlRenderer.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
-        kapotaRendrer.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
-        naraznikPredni.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
-        naraznikZadni.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
+        kastlRenderer.GetComponent<Renderer>().material.mainTexture = mainTexture;
+        kapotaRendrer.GetComponent<Renderer>().material.mainTexture = mainTexture;
+        naraznikPredni.GetComponent<Renderer>().material.mainTexture = mainTexture;
+        naraznikZadni.GetComponent<Renderer>().material.mainTexture = mainTexture;
 
         // kridloRenderer is optional; the other four parts must be assigned.
         if (kridloRenderer != null)
-            kridloRenderer.GetComponent<Renderer>().material.mainTexture = (UnityEngine.Texture)mainTexture;
+            kridloRenderer.GetComponent<Renderer>().material.mainTexture = mainTexture;
     }
 
     public virtual void OnEnable()

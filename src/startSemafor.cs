@@ -12,7 +12,7 @@ public class startSemafor : MonoBehaviour
     
     public virtual void Start()
     {
-        ((Component) this).renderer.material.mainTexture = textures[0];
+        renderer.material.mainTexture = textures[0];
     }
     
     public virtual void Update() {}
@@ -23,14 +23,14 @@ public class startSemafor : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator startSemaforCount()
     {
-        yield return new WaitForSeconds((float) 3);
-        ((Component) this).renderer.material.mainTexture = textures[1];
-        yield return new WaitForSeconds((float) 1);
-        ((Component) this).renderer.material.mainTexture = textures[2];
-        yield return new WaitForSeconds((float) 1);
-        ((Component) this).renderer.material.mainTexture = textures[3];
-        yield return new WaitForSeconds((float) 1.3f);
-        ((Component) this).renderer.material.mainTexture = textures[4];
+        yield return new WaitForSeconds(3f);
+        renderer.material.mainTexture = textures[1];
+        yield return new WaitForSeconds(1f);
+        renderer.material.mainTexture = textures[2];
+        yield return new WaitForSeconds(1f);
+        renderer.material.mainTexture = textures[3];
+        yield return new WaitForSeconds(1.3f);
+        renderer.material.mainTexture = textures[4];
     }
     
     /// <summary>

@@ -22,26 +22,26 @@ public class waypointManager : MonoBehaviour
         bool isOn = true;
         // GetComponentsInChildren includes this object's own Transform first, so RemoveAt(0) drops
         // the manager itself and keeps only the child waypoints.
-        UnityScript.Lang.Array childTransforms = (UnityScript.Lang.Array) (System.Array) ((Transform) ((Component) this).transform).GetComponentsInChildren(typeof(Transform));
-        ((System.Collections.CollectionBase) childTransforms).RemoveAt(0);
+        UnityScript.Lang.Array childTransforms = (UnityScript.Lang.Array) transform.GetComponentsInChildren(typeof(Transform));
+        childTransforms.RemoveAt(0);
         // Waypoint order follows the child order in the hierarchy.
         waypoints = (Transform[]) childTransforms.ToBuiltin(typeof(Transform));
-        for (int i = 0; i < ((System.Array) waypoints).Length; i++)
+        for (int i = 0; i < waypoints.Length; i++)
         {
             // Hides each waypoint's renderer. Every child must have a Renderer, or this line
             // throws.
             if (disableRender == isOn)
             {
-                ((Component) waypoints[i]).gameObject.renderer.enabled = false;
+                waypoints[i].gameObject.renderer.enabled = false;
             }
             if (rotate == isOn)
             {
                 // Turns each waypoint around on the Y axis. Because this runs in Start, the flip
                 // happens once per scene load.
-                float newY = ((Component) waypoints[i]).gameObject.transform.eulerAngles.y + 180;
-                Vector3 angles = ((Component) waypoints[i]).gameObject.transform.eulerAngles;
+                float newY = waypoints[i].eulerAngles.y + 180;
+                Vector3 angles = waypoints[i].eulerAngles;
                 angles.y = newY;
-                ((Component) waypoints[i]).gameObject.transform.eulerAngles = angles;
+                waypoints[i].eulerAngles = angles;
             }
         }
     }
