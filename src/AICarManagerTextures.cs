@@ -29,7 +29,7 @@ public class AICarManagerTextures : MonoBehaviour
         // Random.Range with ints excludes the upper bound, so skinIndex is 0 to 4.
         skinIndex = Random.Range(0, 5);
         // Must be set before fcChangeCarColor, which matches these exact "(Clone)" names.
-        carName = gameObject.transform.gameObject.name;
+        carName = gameObject.name;
         fcChangeCarColor();
     }
 

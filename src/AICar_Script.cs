@@ -76,9 +76,8 @@ public class AICar_Script : MonoBehaviour
     public virtual void Start()
     {
         // Lowers the centre of mass to 1.5 below the body origin so the car resists rolling over.
-        float centerY = -1.5f;
         Vector3 centerOfMass = this.gameObject.rigidbody.centerOfMass;
-        centerOfMass.y = centerY;
+        centerOfMass.y = -1.5f;
         this.gameObject.rigidbody.centerOfMass = centerOfMass;
         this.GetWaypoints();
         this.reactionTimes = new float[3];
@@ -89,7 +88,6 @@ public class AICar_Script : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool active = true;
         // Drag grows by 2 each physics step above the cap. While canMove is set, Update resets
         // drag to speed / 220 (0.3 at 66) every frame, so the extra lasts only until then.
         if (this.gameObject.rigidbody.velocity.magnitude > this.maxSpeedVelocity)
@@ -97,23 +95,20 @@ public class AICar_Script : MonoBehaviour
         // resetCarPosition sets detectCanotMove before its first wait, which keeps a single reset
         // pending.
         if (this.gameObject.rigidbody.velocity.magnitude < 0.1f &&
-            !this.detectCanotMove && this.canMove == active)
+            !this.detectCanotMove && this.canMove)
             this.StartCoroutine_Auto(this.resetCarPosition());
-        WheelHit wheelHit;
-        wheelHit = new WheelHit();
-        WheelHit hit = wheelHit;
+        WheelHit hit;
         // One front wheel off the ground counts as airborne; the right wheel is queried only when
         // the left is grounded.
         if (!this.FrontLeftWheel.GetGroundHit(out hit) ||
             !this.FrontRightWheel.GetGroundHit(out hit))
         {
-            if (this.gameObject.rigidbody.isKinematic != active)
+            if (!this.gameObject.rigidbody.isKinematic)
             {
                 // Pulls a non-kinematic car down by 1 per step and damps spin with high angular
                 // drag until both wheels touch.
-                float velocityY = this.gameObject.rigidbody.velocity.y - 1f;
                 Vector3 velocity = this.gameObject.rigidbody.velocity;
-                velocity.y = velocityY;
+                velocity.y -= 1f;
                 this.gameObject.rigidbody.velocity = velocity;
                 this.gameObject.rigidbody.drag += 0.5f;
                 this.gameObject.rigidbody.angularDrag = 10f;
@@ -125,10 +120,9 @@ public class AICar_Script : MonoBehaviour
 
     public virtual void Update()
     {
-        bool active = true;
         // Speed is recorded even while the car is held.
         this.AiCarSpeed = this.gameObject.rigidbody.velocity.magnitude;
-        if (this.canMove != active)
+        if (!this.canMove)
             return;
         this.gameObject.rigidbody.drag = this.gameObject.rigidbody.velocity.magnitude / 220f;
         this.NavigateTowardsWaypoint();
@@ -186,42 +180,37 @@ public class AICar_Script : MonoBehaviour
 
     public virtual void GetWaypoints()
     {
-        bool reversed = true;
         // The container's own Transform comes first and is dropped; all descendants follow in
         // hierarchy order. The container needs at least one child, and waypointContainer and
         // reverseAiPoint must be set before Start.
         UnityScript.Lang.Array array = (UnityScript.Lang.Array) this.waypointContainer.GetComponentsInChildren(typeof(Transform));
         array.RemoveAt(0);
-        if (this.reverseAiPoint == reversed)
+        if (this.reverseAiPoint)
             array.Reverse();
         this.waypoints = (Transform[]) array.ToBuiltin(typeof(Transform));
     }
 
     public virtual void randomWaypointPos()
     {
-        float rightOffset = 2.1f;
-        float leftOffset = -2.1f;
         // Range(int, int) excludes the max, giving -6..5. Rolls of 0..2 become 2 and -2..-1 become
         // -2, so the offset is never -1, 0 or 1.
         this.randomPos = UnityEngine.Random.Range(-6, 6);
         if (this.randomPos <= 2 && this.randomPos >= 0)
-            this.randomPos = (int) rightOffset;
+            this.randomPos = 2;
         if (this.randomPos < -2 || this.randomPos > 0)
             return;
-        this.randomPos = (int) leftOffset;
+        this.randomPos = -2;
     }
 
     public virtual void randomWaypointPosStart()
     {
-        float rightOffset = 2.1f;
-        float leftOffset = -2.1f;
         // Rolls -12..11, with the same folding of small values to ±2.
         this.randomPos = UnityEngine.Random.Range(-12, 12);
         if (this.randomPos <= 2 && this.randomPos >= 0)
-            this.randomPos = (int) rightOffset;
+            this.randomPos = 2;
         if (this.randomPos < -2 || this.randomPos > 0)
             return;
-        this.randomPos = (int) leftOffset;
+        this.randomPos = -2;
     }
 
     public virtual void NavigateTowardsWaypoint()

@@ -33,7 +33,6 @@ public class arcadeModeButton : MonoBehaviour
         if (Input.GetButtonDown("Mouse0"))
         {
             RaycastHit hit;
-            hit = new RaycastHit();
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // Only a click that hits a collider named exactly "arcadeModeOnOf" within 100 units
             // toggles the mode.

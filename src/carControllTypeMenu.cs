@@ -25,7 +25,6 @@ public class carControllTypeMenu : MonoBehaviour
         if (Input.GetButtonDown("Mouse0"))
         {
             RaycastHit hit;
-            hit = new RaycastHit();
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit, 100f))
             {

@@ -28,7 +28,6 @@ public int colliderSize=200;
 	 
     void OnTriggerEnter(Collider hit)
     {
-    	bool _startVariable=true;
                
        if (hit.gameObject.tag == "Player") 
        {
@@ -37,7 +36,7 @@ public int colliderSize=200;
 		
 		// When changeResetDistance is set, passing this point changes the allowed off-track
 		// distance to newResetDistance.
-		if(changeResetDistance==_startVariable)transform.root.BroadcastMessage("fcNewDistance",newResetDistance);
+		if(changeResetDistance)transform.root.BroadcastMessage("fcNewDistance",newResetDistance);
        }
        	
     }

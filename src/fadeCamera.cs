@@ -32,20 +32,17 @@ public class fadeCamera : MonoBehaviour
         this.cookShadersObject.renderer.material = this.cookShadersCover;
         this.cookShadersObject.transform.parent = this.transform;
         this.cookShadersObject.transform.localPosition = Vector3.zero;
-        float positionZ = this.cookShadersObject.transform.localPosition.z + 1.55f;
         Vector3 position = this.cookShadersObject.transform.localPosition;
-        position.z = positionZ;
+        position.z += 1.55f;
         this.cookShadersObject.transform.localPosition = position;
         this.cookShadersObject.transform.localRotation = Quaternion.identity;
-        float angleZ = this.cookShadersObject.transform.localEulerAngles.z + 180f;
         Vector3 eulerAngles = this.cookShadersObject.transform.localEulerAngles;
-        eulerAngles.z = angleZ;
+        eulerAngles.z += 180f;
         this.cookShadersObject.transform.localEulerAngles = eulerAngles;
         this.cookShadersObject.transform.localScale = Vector3.one * 1.5f;
         // 1.5 * 1.6 gives a local x scale of 2.4.
-        float scaleX = this.cookShadersObject.transform.localScale.x * 1.6f;
         Vector3 scale = this.cookShadersObject.transform.localScale;
-        scale.x = scaleX;
+        scale.x *= 1.6f;
         this.cookShadersObject.transform.localScale = scale;
         return this.cookShadersObject;
     }

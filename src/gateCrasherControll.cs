@@ -36,9 +36,8 @@ public float pointsStandalone;
 	void Update () 
 	{
 	
-	bool _startVariable=true;
 	
-	if(started==_startVariable)
+	if(started)
 		{
 	text.text=FormatTime(points);
 			

@@ -62,7 +62,6 @@ public class ingameMenu : MonoBehaviour
         if (Input.GetButtonDown("Mouse0") && !configCarOn)
         {
             RaycastHit hit;
-            hit = new RaycastHit();
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit, 100f))
             {
@@ -159,12 +158,11 @@ public class ingameMenu : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate()
     {
-        bool isOn = true;
         // Runs in LateUpdate, so the toggle uses this frame's key state after Update has already
         // handled any clicks.
-        if (!endRace && raceStarted == isOn && Input.GetKeyDown("escape"))
+        if (!endRace && raceStarted && Input.GetKeyDown("escape"))
         {
-            if (paused == isOn)
+            if (paused)
             {
                 fcUnPaused();
             }

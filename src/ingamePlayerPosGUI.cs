@@ -24,9 +24,8 @@ public class ingamePlayerPosGUI : MonoBehaviour
     
     public virtual void fcPlayerPos(int _pos)
     {
-        bool isOn = true;
         staticPlayerPos = _pos;
-        if (started == isOn)
+        if (started)
         {
             // Produces text such as "POS 2/4". The field total is fixed at 4.
             gui.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("POS ", staticPlayerPos), "/4");

@@ -45,7 +45,6 @@ public class levelControll : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		bool isOn = true;
 		// Hides every end-menu plane before anything else so none is visible while the race runs;
 		// LateUpdate turns them back on only once endMenuOn is set.
 		fcDisableAllMenuObject();
@@ -62,7 +61,7 @@ public class levelControll : MonoBehaviour
 		gameControllType = PlayerPrefs.GetInt("carControllTypeData");
 		spawnCar.SendMessage("setControllType", gameControllType);
 		transform.root.BroadcastMessage("atachtPlayerCar", spawnCar);
-		if (driftMap == isOn)
+		if (driftMap)
 		{
 			transform.root.BroadcastMessage("fcDriftMap", true);
 		}
@@ -110,7 +109,6 @@ public class levelControll : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
-		bool isOn = true;
 		createIngameText();
 		StartCoroutine_Auto(dealayCameraMove());
 		// HUD lap and speed texts refresh ten times a second rather than every frame.
@@ -120,7 +118,7 @@ public class levelControll : MonoBehaviour
 		transform.root.BroadcastMessage("startCanMove", false);
 		yield return new WaitForSeconds(timeToStart);
 		transform.root.BroadcastMessage("startCanMove", true);
-		if (timeRace == isOn)
+		if (timeRace)
 		{
 			// Countdown takes 0.1 off every 0.1 s, so the clock tracks real time only while
 			// timeScale stays 1.
@@ -138,7 +136,6 @@ public class levelControll : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		bool isOn = true;
 		GUI.skin = skin;
 		// Nothing is drawn while paused (timeScale 0) or once the end menu is up, which also hides
 		// the pause button on the result screen.
@@ -155,7 +152,7 @@ public class levelControll : MonoBehaviour
 			{
 				GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), startCountTexture, ScaleMode.ScaleToFit);
 			}
-			if (wrongWay == isOn)
+			if (wrongWay)
 			{
 				GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), wrongWayTexture, ScaleMode.StretchToFill);
 			}
@@ -219,11 +216,10 @@ public class levelControll : MonoBehaviour
 	/// </summary>
 	public virtual void LateUpdate()
 	{
-		bool isOn = true;
-		if (endMenuOn == isOn)
+		if (endMenuOn)
 		{
 			endMenuPlanes[0].active = true;
-			if (canContinueNextrace == isOn)
+			if (canContinueNextrace)
 			{
 				endMenuPlanes[1].active = true;
 			}
@@ -281,7 +277,6 @@ public class levelControll : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator MainLoopCount()
 	{
-		bool isOn = true;
 		numberLoop++;
 		if (numberLoop == maxNumberLoops + 1)
 		{
@@ -292,7 +287,7 @@ public class levelControll : MonoBehaviour
 				// result screen.
 				numberLoop--;
 			}
-			if (timeRace == isOn)
+			if (timeRace)
 			{
 				// A timed race counts as won only if the finish line is crossed before the clock
 				// reaches 0.
@@ -455,10 +450,8 @@ public class levelControll : MonoBehaviour
 	/// </summary>
 	public virtual void saveTrackState()
 	{
-		int unlockedMaps = 0;
-		unlockedMaps = PlayerPrefs.GetInt("unlockedMapsData", 0);
-		int alreadyPlayed = 0;
-		alreadyPlayed = PlayerPrefs.GetInt(Application.loadedLevelName + "isAlreadyPlayedData", 0);
+		int unlockedMaps = PlayerPrefs.GetInt("unlockedMapsData", 0);
+		int alreadyPlayed = PlayerPrefs.GetInt(Application.loadedLevelName + "isAlreadyPlayedData", 0);
 		// unlockedMaps grows by at most one per scene because the per-scene isAlreadyPlayedData
 		// flag is set alongside it.
 		if (Application.loadedLevel < Application.levelCount - 2)

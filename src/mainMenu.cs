@@ -589,12 +589,11 @@ public class mainMenu : MonoBehaviour {
 	//Function to select racing level group when running once (init). Other functions deactivates them.
 	public virtual void  selectMapGroup1 ( int _index ){
 		int i = 0;
-		int index = _index;
 		for(i=0; i<mapGroup1.Length; i++)
 			mapGroup1[i].SetActiveRecursively(false);
 		// -1 hides every entry in the group; any other value shows only the entry at
 		// mapGroup1Index, ignoring the value itself.
-		if(index != -1)
+		if(_index != -1)
 			mapGroup1[mapGroup1Index].SetActiveRecursively(true);
 		
 
@@ -603,52 +602,47 @@ public class mainMenu : MonoBehaviour {
 	//Function to select city racing level group when running once (init). Other functions deactivates them.
 	public virtual void  selectMapGroup2 ( int _index ){
 		int i = 0;
-		int index = _index;
 		
 		for(i=0; i<mapGroup2.Length; i++)
 			mapGroup2[i].SetActiveRecursively(false);
-		if(index != -1)
+		if(_index != -1)
 			mapGroup2[mapGroup2Index].SetActiveRecursively(true);
 	}
 	
 	//Function to select off-rad racing level group when running once (init). Other functions deactivates them.
 	public virtual void  selectMapGroup3 ( int _index ){
 		int i = 0;
-		int index = _index;
 		
 		for(i=0; i<mapGroup3.Length; i++)
 			mapGroup3[i].SetActiveRecursively(false);
-		if(index != -1)
+		if(_index != -1)
 			mapGroup3[mapGroup3Index].SetActiveRecursively(true);
 	}
 	
 	//Function to select (small) car group when running once (init). Other functions deactivates them.
 	public virtual void  selectCarGroup1 ( int _index ){
 		int i = 0;
-		int index = _index;
 		for(i=0; i<carGroup1.Length; i++)
 			carGroup1[i].SetActiveRecursively(false);
-		if(index != -1)
+		if(_index != -1)
 			carGroup1[carGroup1Index].SetActiveRecursively(true);
 	}
 	
 	//Function to select average car group when running once (init). Other functions deactivates them.
 	public virtual void  selectCarGroup2 ( int _index ){
 		int i = 0;
-		int index = _index;
 		for(i=0; i<carGroup2.Length; i++)
 			carGroup2[i].SetActiveRecursively(false);
-		if(index != -1)
+		if(_index != -1)
 			carGroup2[carGroup2Index].SetActiveRecursively(true);
 	} 
 	
 	//Function to select big car group. Other functions deactivates them.
 	public virtual void  selectCarGroup3 ( int _index ){
 		int i = 0;
-		int index = _index;
 		for(i=0; i<carGroup3.Length; i++)
 			carGroup3[i].SetActiveRecursively(false);
-		if(index != -1)
+		if(_index != -1)
 			carGroup3[carGroup3Index].SetActiveRecursively(true);
 	}
 	
@@ -704,9 +698,8 @@ public class mainMenu : MonoBehaviour {
 	
 	//Function to enable part of menu
 	public virtual void  ActiveMenuParts ( int _n  ){
-		int n = _n;
-		// n must be a valid index into menuParts or this throws.
-		menuParts[n].SetActiveRecursively(true);
+		// _n must be a valid index into menuParts or this throws.
+		menuParts[_n].SetActiveRecursively(true);
 	}
 	
 	//Function to change id of the tracks

@@ -29,7 +29,7 @@ public class playerManagerTextures : MonoBehaviour
         // Reads the same per-car key as OnEnable, which runs before Start, so the car keeps its
         // own skin; the shared "skinIndexData" key holds the last skin chosen for any car.
         skinIndex = PlayerPrefs.GetInt(gameObject.name + "Data" + "skin", 0);
-        carName = gameObject.transform.gameObject.name;
+        carName = gameObject.name;
         fcChangeCarColor();
     }
 
@@ -174,7 +174,7 @@ public class playerManagerTextures : MonoBehaviour
 
     public virtual void OnEnable()
     {
-        carName = gameObject.transform.gameObject.name;
+        carName = gameObject.name;
         // Each model keeps its own skin under "<name>Datasskin"-style keys, e.g. "205Dataskin".
         skinIndex = PlayerPrefs.GetInt(carName + "Data" + "skin", 0);
         fcChangeCarColor();

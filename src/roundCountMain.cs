@@ -19,7 +19,6 @@ public class roundCountMain : MonoBehaviour
 	
 	public virtual void chechLoopOrderCount(int id)
 	{
-		bool isOn = true;
 		if (id == 1)
 		{
 			// Each step also requires lastID to be the previous checkpoint, so touching a trigger
@@ -31,20 +30,20 @@ public class roundCountMain : MonoBehaviour
 		}
 		if (id == 2)
 		{
-			if (firstTrigger == isOn && !thirdTrigger && lastID != 3 && lastID == 1)
+			if (firstTrigger && !thirdTrigger && lastID != 3 && lastID == 1)
 			{
 				secondTrigger = true;
 			}
 		}
 		if (id == 3)
 		{
-			if (secondTrigger == isOn && firstTrigger == isOn && lastID != 1 && lastID == 2)
+			if (secondTrigger && firstTrigger && lastID != 1 && lastID == 2)
 			{
 				thirdTrigger = true;
 			}
 		}
 		lastID = id;
-		if (firstTrigger == isOn && secondTrigger == isOn && thirdTrigger == isOn)
+		if (firstTrigger && secondTrigger && thirdTrigger)
 		{
 			// The first full sequence only starts timing, so the start grid crossing is not
 			// counted as a lap.

@@ -19,7 +19,6 @@ public class waypointManager : MonoBehaviour
     
     public virtual void Start()
     {
-        bool isOn = true;
         // GetComponentsInChildren includes this object's own Transform first, so RemoveAt(0) drops
         // the manager itself and keeps only the child waypoints.
         UnityScript.Lang.Array childTransforms = (UnityScript.Lang.Array) transform.GetComponentsInChildren(typeof(Transform));
@@ -30,17 +29,16 @@ public class waypointManager : MonoBehaviour
         {
             // Hides each waypoint's renderer. Every child must have a Renderer, or this line
             // throws.
-            if (disableRender == isOn)
+            if (disableRender)
             {
                 waypoints[i].gameObject.renderer.enabled = false;
             }
-            if (rotate == isOn)
+            if (rotate)
             {
                 // Turns each waypoint around on the Y axis. Because this runs in Start, the flip
                 // happens once per scene load.
-                float newY = waypoints[i].eulerAngles.y + 180;
                 Vector3 angles = waypoints[i].eulerAngles;
-                angles.y = newY;
+                angles.y += 180;
                 waypoints[i].eulerAngles = angles;
             }
         }
