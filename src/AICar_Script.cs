@@ -1,11 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using System.Linq;
-using UnityScript.Lang;
-using System.Runtime;
-using SerializableAttribute = System.SerializableAttribute;
 
 [Serializable]
 public class AICar_Script : MonoBehaviour
@@ -96,7 +91,7 @@ public class AICar_Script : MonoBehaviour
         // pending.
         if (this.gameObject.rigidbody.velocity.magnitude < 0.1f &&
             !this.detectCanotMove && this.canMove)
-            this.StartCoroutine_Auto(this.resetCarPosition());
+            this.StartCoroutine(this.resetCarPosition());
         WheelHit hit;
         // One front wheel off the ground counts as airborne; the right wheel is queried only when
         // the left is grounded.
@@ -298,9 +293,5 @@ public class AICar_Script : MonoBehaviour
     {
         // Takes effect only if called before Start reads the waypoints.
         this.reverseAiPoint = true;
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using System.Runtime;
-using SerializableAttribute = System.SerializableAttribute;
 
 /// <summary>
 /// Per-wheel data, serialized for the inspector. lastSkidmark starts at -1; every other field

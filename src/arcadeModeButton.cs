@@ -1,7 +1,5 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class arcadeModeButton : MonoBehaviour
@@ -9,8 +7,6 @@ public class arcadeModeButton : MonoBehaviour
     public TextMesh textObject;
     public int arcadeMode;
     public GameObject cameraObject;
-    
-    public arcadeModeButton() {}
     
     public virtual void Start()
     {

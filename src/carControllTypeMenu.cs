@@ -1,7 +1,5 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class carControllTypeMenu : MonoBehaviour
@@ -9,8 +7,6 @@ public class carControllTypeMenu : MonoBehaviour
     public string[] typeString;
     public int typeIndex;
     public TextMesh controllTypeText;
-    
-    public carControllTypeMenu() {}
     
     public virtual void Start()
     {

@@ -1,7 +1,5 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class carID : MonoBehaviour
@@ -9,8 +7,6 @@ public class carID : MonoBehaviour
     public int fj;
     public string desctription;
     public TextMesh carInfoText;
-    
-    public carID() {}
     
     public virtual void Start() {}
     

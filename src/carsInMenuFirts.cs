@@ -1,15 +1,11 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class carsInMenuFirts : MonoBehaviour
 {
     public GameObject[] cars;
     public int carIndex;
-    
-    public carsInMenuFirts() {}
     
     public virtual void Start()
     {

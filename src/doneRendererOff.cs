@@ -1,13 +1,9 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class doneRendererOff : MonoBehaviour
 {
-    public doneRendererOff() {}
-    
     public virtual void Start() {}
     
     public virtual void Update() {}

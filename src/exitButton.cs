@@ -1,15 +1,11 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class exitButton : MonoBehaviour
 {
     public GameObject renderPart;
     public int platformType;
-    
-    public exitButton() {}
     
     /// <summary>
     /// On mobile (platformType 1) the button and its visual part are hidden.

@@ -1,10 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
-using System.Runtime;
-using SerializableAttribute = System.SerializableAttribute;
 
 [Serializable]
 public class fadeCamera : MonoBehaviour
@@ -189,9 +185,5 @@ public class fadeCamera : MonoBehaviour
             yield return null;
         }
         this.DestroyCameraCoverPlane();
-    }
-
-    public virtual void Main()
-    {
     }
 }

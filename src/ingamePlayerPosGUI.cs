@@ -1,8 +1,6 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class ingamePlayerPosGUI : MonoBehaviour
@@ -10,8 +8,6 @@ public class ingamePlayerPosGUI : MonoBehaviour
     public GUIText gui;
     public int staticPlayerPos;
     public bool started;
-    
-    public ingamePlayerPosGUI() {}
     
     public virtual void Start()
     {
@@ -28,7 +24,7 @@ public class ingamePlayerPosGUI : MonoBehaviour
         if (started)
         {
             // Produces text such as "POS 2/4". The field total is fixed at 4.
-            gui.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("POS ", staticPlayerPos), "/4");
+            gui.text = "POS " + staticPlayerPos + "/4";
         }
     }
     

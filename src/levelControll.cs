@@ -110,11 +110,11 @@ public class levelControll : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		createIngameText();
-		StartCoroutine_Auto(dealayCameraMove());
+		StartCoroutine(dealayCameraMove());
 		// HUD lap and speed texts refresh ten times a second rather than every frame.
 		InvokeRepeating("drawIngametexts", 0f, 0.1f);
 		selectedCarrier = PlayerPrefs.GetInt("selectedCarrierData", 0);
-		StartCoroutine_Auto(fcStartCountTextures());
+		StartCoroutine(fcStartCountTextures());
 		transform.root.BroadcastMessage("startCanMove", false);
 		yield return new WaitForSeconds(timeToStart);
 		transform.root.BroadcastMessage("startCanMove", true);

@@ -1,7 +1,5 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class loadingLevel : MonoBehaviour
@@ -9,8 +7,6 @@ public class loadingLevel : MonoBehaviour
     public AsyncOperation loadState;
     public int levelToLoad;
     public TextMesh loadingText;
-    
-    public loadingLevel() {}
     
     public virtual void Start()
     {

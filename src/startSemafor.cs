@@ -1,14 +1,10 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class startSemafor : MonoBehaviour
 {
     public Texture[] textures;
-    
-    public startSemafor() {}
     
     public virtual void Start()
     {

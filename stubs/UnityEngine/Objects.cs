@@ -195,7 +195,6 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, started;
 
         public void StartCoroutine(IEnumerator routine) { Host.StartCoroutine(this, routine); }
-        public void StartCoroutine_Auto(IEnumerator routine) { Host.StartCoroutine(this, routine); }
 
         /// <summary>Calls the method after time seconds, then every repeatRate seconds, on scaled time.</summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate)
