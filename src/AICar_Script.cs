@@ -178,11 +178,11 @@ public class AICar_Script : MonoBehaviour
         // The container's own Transform comes first and is dropped; all descendants follow in
         // hierarchy order. The container needs at least one child, and waypointContainer and
         // reverseAiPoint must be set before Start.
-        UnityScript.Lang.Array array = (UnityScript.Lang.Array) this.waypointContainer.GetComponentsInChildren(typeof(Transform));
-        array.RemoveAt(0);
+        UnityScript.Lang.Array childTransforms = (UnityScript.Lang.Array) this.waypointContainer.GetComponentsInChildren(typeof(Transform));
+        childTransforms.RemoveAt(0);
         if (this.reverseAiPoint)
-            array.Reverse();
-        this.waypoints = (Transform[]) array.ToBuiltin(typeof(Transform));
+            childTransforms.Reverse();
+        this.waypoints = (Transform[]) childTransforms.ToBuiltin(typeof(Transform));
     }
 
     public virtual void randomWaypointPos()
@@ -212,24 +212,24 @@ public class AICar_Script : MonoBehaviour
     {
         // The target is the waypoint shifted by randomPos on x and z. Its y is the car's height
         // plus the same offset, so that also adds to the distance.
-        Vector3 vector3 =
+        Vector3 localTarget =
             this.transform.InverseTransformPoint(new Vector3(
                 this.waypoints[this.currentWaypoint].position.x + this.randomPos,
                 this.transform.position.y + this.randomPos,
                 this.waypoints[this.currentWaypoint].position.z + this.randomPos));
         // Sine of the angle to the target, in -1..1.
-        this.inputSteer = vector3.x / vector3.magnitude;
+        this.inputSteer = localTarget.x / localTarget.magnitude;
         // Below 0.4 (about 24°), throttle follows how straight ahead the target lies. Sharper
         // turns coast above 30 and use 0.9 otherwise.
         if (Mathf.Abs(this.inputSteer) < 0.4f)
-            this.inputTorque = Mathf.Abs(vector3.z / vector3.magnitude - Mathf.Abs(this.inputSteer));
+            this.inputTorque = Mathf.Abs(localTarget.z / localTarget.magnitude - Mathf.Abs(this.inputSteer));
         else if (this.gameObject.rigidbody.velocity.magnitude > 30f)
             this.inputTorque = 0.0f;
         else
             this.inputTorque = 0.9f;
         // Within 30 units the next waypoint is taken with a new offset, wrapping to 0 after the
         // last.
-        if (vector3.magnitude >= 30f)
+        if (localTarget.magnitude >= 30f)
             return;
         ++this.currentWaypoint;
         this.randomWaypointPos();

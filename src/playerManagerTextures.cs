@@ -175,7 +175,7 @@ public class playerManagerTextures : MonoBehaviour
     public virtual void OnEnable()
     {
         carName = gameObject.name;
-        // Each model keeps its own skin under "<name>Datasskin"-style keys, e.g. "205Dataskin".
+        // Each model keeps its own skin under "<name>Dataskin" keys, e.g. "205Dataskin".
         skinIndex = PlayerPrefs.GetInt(carName + "Data" + "skin", 0);
         fcChangeCarColor();
     }
