@@ -100,7 +100,6 @@ public class levelControll : MonoBehaviour
 		startCountTexture = startCountTextures[3];
 		yield return new WaitForSeconds(1f);
 		startCountTexture = null;
-		yield break;
 	}
 	
 	/// <summary>
@@ -124,14 +123,12 @@ public class levelControll : MonoBehaviour
 			// timeScale stays 1.
 			InvokeRepeating("Countdown", 1f, 0.1f);
 		}
-		yield break;
 	}
 	
 	public virtual IEnumerator dealayCameraMove()
 	{
 		yield return new WaitForSeconds(0.15f);
 		transform.root.BroadcastMessage("fcCanCamMove");
-		yield break;
 	}
 	
 	public virtual void OnGUI()
@@ -367,7 +364,6 @@ public class levelControll : MonoBehaviour
 			transform.root.BroadcastMessage("endRaceCamera");
 			Time.timeScale = 0f;
 		}
-		yield break;
 	}
 	
 	/// <summary>
